@@ -71,13 +71,10 @@ namespace ConfigureDataHosting.Tests
                 Run("1234-5678-90 127.0.0.1 8443 secret");
                 using (RegistryKey key = Registry.CurrentUser.OpenSubKey(StandalonePath))
                 {
-                    foreach (string name in new[] { "ActivePage", "AutoReconnect", "CloseToTray" })
+                    string[] ones = { "ActivePage", "AutoReconnect", "CloseToTray" };
+                    foreach (string name in ones.Concat(new[] { "ConExec", "ConnectTips", "DisconExec", "DomainExec", "HideConExec", "HideDisconExec", "HideDomainExec", "HideNotice", "UIDisconnect" }))
                     {
-                        Assert.Equal(1, key.GetValue(name));
-                    }
-                    foreach (string name in new[] { "ConExec", "ConnectTips", "DisconExec", "DomainExec", "HideConExec", "HideDisconExec", "HideDomainExec", "HideNotice", "UIDisconnect" })
-                    {
-                        Assert.Equal(0, key.GetValue(name));
+                        Assert.Equal(ones.Contains(name) ? 1 : 0, key.GetValue(name));
                         Assert.Equal(RegistryValueKind.DWord, key.GetValueKind(name));
                     }
                 }
