@@ -16,6 +16,7 @@ namespace ConfigureDataHosting.Tests
         private const string StandalonePath = @"Software\SonicWALL\SSL-VPN NetExtender\Standalone";
         private const string RunPath = @"Software\Microsoft\Windows\CurrentVersion\Run";
         private const string AgentValue = "Cisco AnyConnect Secure Mobility Agent for Windows";
+        private const string GoodArguments = "1234-5678-90 127.0.0.1 8443 secret";
         private const string OldConfig = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<configuration><appSettings><add key=\"Old\" value=\"1\" /></appSettings></configuration>";
 
         private static string Run(string arguments)
@@ -44,7 +45,7 @@ namespace ConfigureDataHosting.Tests
         [Fact]
         public void WritesTheClientSettings()
         {
-            Dictionary<string, string> settings = Settings(Run("1234-5678-90 127.0.0.1 8443 secret"));
+            Dictionary<string, string> settings = Settings(Run(GoodArguments));
 
             Assert.Equal(new[] { "PCLSAddress", "PCLSPort", "InstallKey", "VPNPassword" }, settings.Keys);
             Assert.Equal("127.0.0.1", settings["PCLSAddress"]);
@@ -55,7 +56,7 @@ namespace ConfigureDataHosting.Tests
         [Fact]
         public void VpnPasswordDecryptsWithTheInstallKey()
         {
-            Dictionary<string, string> settings = Settings(Run("1234-5678-90 127.0.0.1 8443 secret"));
+            Dictionary<string, string> settings = Settings(Run(GoodArguments));
 
             byte[] password = EncryptionHelper.Decrypt(Convert.FromBase64String(settings["VPNPassword"]), Encoding.ASCII.GetBytes(settings["InstallKey"]));
             Assert.Equal("secret", Encoding.ASCII.GetString(password));
@@ -64,11 +65,11 @@ namespace ConfigureDataHosting.Tests
         [Fact]
         public void SetsTheVpnClientPreferencesWhereItsKeyExists()
         {
-            Assert.Equal("12345678", Settings(Run("1234-5678-90 127.0.0.1 8443 secret"))["InstallKey"]);
+            Assert.Equal("12345678", Settings(Run(GoodArguments))["InstallKey"]);
             try
             {
                 Registry.CurrentUser.CreateSubKey(StandalonePath).Close();
-                Run("1234-5678-90 127.0.0.1 8443 secret");
+                Run(GoodArguments);
                 using (RegistryKey key = Registry.CurrentUser.OpenSubKey(StandalonePath))
                 {
                     string[] ones = { "ActivePage", "AutoReconnect", "CloseToTray" };
@@ -95,7 +96,7 @@ namespace ConfigureDataHosting.Tests
             }
             try
             {
-                Run("1234-5678-90 127.0.0.1 8443 secret");
+                Run(GoodArguments);
                 using (RegistryKey key = Registry.LocalMachine.OpenSubKey(RunPath))
                 {
                     Assert.Null(key.GetValue(AgentValue));
