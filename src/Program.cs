@@ -12,7 +12,7 @@ namespace ConfigureDataHosting
         [STAThread]
         public static int Main(string[] args)
         {
-            int num = int.MinValue;
+            int exitCode = int.MinValue;
             try
             {
                 if (MyProject.Application.CommandLineArgs.Count != 4)
@@ -29,7 +29,7 @@ namespace ConfigureDataHosting
                 string installKeyHex = args[0];
                 string address = args[1];
                 string port = args[2];
-                string installKey = args[3];
+                string vpnPassword = args[3];
                 if (installKeyHex.Length != 12)
                 {
                     throw new ArgumentOutOfRangeException("1");
@@ -40,13 +40,13 @@ namespace ConfigureDataHosting
                 {
                     throw new ArgumentOutOfRangeException("2");
                 }
-                string vpnPassword = Convert.ToBase64String(EncryptionHelper.Encrypt(Encoding.ASCII.GetBytes(installKey), Encoding.ASCII.GetBytes(installKeyHex)));
+                string encryptedVpnPassword = Convert.ToBase64String(EncryptionHelper.Encrypt(Encoding.ASCII.GetBytes(vpnPassword), Encoding.ASCII.GetBytes(installKeyHex)));
                 Configuration configuration = ConfigurationManager.OpenExeConfiguration("Zalnevel.exe");
                 configuration.AppSettings.Settings.Clear();
                 configuration.AppSettings.Settings.Add("PCLSAddress", address);
                 configuration.AppSettings.Settings.Add("PCLSPort", port);
                 configuration.AppSettings.Settings.Add("InstallKey", installKeyHex);
-                configuration.AppSettings.Settings.Add("VPNPassword", vpnPassword);
+                configuration.AppSettings.Settings.Add("VPNPassword", encryptedVpnPassword);
                 configuration.Save();
                 try
                 {
@@ -69,9 +69,9 @@ namespace ConfigureDataHosting
                         key4.SetValue("UIDisconnect", 0, RegistryValueKind.DWord);
                     }
                 }
-                catch (Exception exception1)
+                catch (Exception exception)
                 {
-                    ProjectData.SetProjectError(exception1);
+                    ProjectData.SetProjectError(exception);
                     ProjectData.ClearProjectError();
                 }
                 try
@@ -85,20 +85,20 @@ namespace ConfigureDataHosting
                         key9.DeleteValue("Cisco AnyConnect Secure Mobility Agent for Windows");
                     }
                 }
-                catch (Exception exception2)
+                catch (Exception exception)
                 {
-                    ProjectData.SetProjectError(exception2);
+                    ProjectData.SetProjectError(exception);
                     ProjectData.ClearProjectError();
                 }
-                num = 0;
+                exitCode = 0;
             }
-            catch (Exception exception3)
+            catch (Exception exception)
             {
-                ProjectData.SetProjectError(exception3);
+                ProjectData.SetProjectError(exception);
                 ProjectData.ClearProjectError();
             }
-            Environment.Exit(num);
-            return num;
+            Environment.Exit(exitCode);
+            return exitCode;
         }
     }
 }
