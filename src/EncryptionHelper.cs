@@ -8,10 +8,6 @@ namespace ConfigureDataHosting
 
     internal sealed class EncryptionHelper
     {
-        public EncryptionHelper()
-        {
-        }
-
         private static byte[] DeriveKey(byte[] password)
         {
             if ((password == null) || (password.Length == 0))
@@ -91,11 +87,10 @@ namespace ConfigureDataHosting
                     }
                 }
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                ProjectData.SetProjectError(exception1);
-                Exception innerException = exception1;
-                throw new CryptographicException("An unexpected error occurred decrypting data.", innerException);
+                ProjectData.SetProjectError(exception);
+                throw new CryptographicException("An unexpected error occurred decrypting data.", exception);
             }
             finally
             {
@@ -177,11 +172,10 @@ namespace ConfigureDataHosting
                     }
                 }
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                ProjectData.SetProjectError(exception1);
-                Exception innerException = exception1;
-                throw new CryptographicException("An unexpected error occurred encrypting data.", innerException);
+                ProjectData.SetProjectError(exception);
+                throw new CryptographicException("An unexpected error occurred encrypting data.", exception);
             }
             finally
             {
@@ -201,8 +195,7 @@ namespace ConfigureDataHosting
         {
             if (buffer != null)
             {
-                int num2 = buffer.Length - 1;
-                for (int i = 0; i <= num2; i++)
+                for (int i = 0; i < buffer.Length; i++)
                 {
                     buffer[i] = 0;
                 }
