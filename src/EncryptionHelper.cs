@@ -14,12 +14,14 @@ namespace ConfigureDataHosting
             {
                 throw new ArgumentNullException("password");
             }
-            byte[] buffer = Encoding.ASCII.GetBytes("KEY_SALT_PLACEHOLDER");
-            byte[] array = new byte[checked((buffer.Length + password.Length) + 1)];
-            Array.Copy(buffer, array, buffer.Length);
-            Array.Copy(password, 0, array, buffer.Length, password.Length);
-            ClearBytes(buffer);
-            return new MD5CryptoServiceProvider().ComputeHash(array);
+            byte[] salt = Encoding.ASCII.GetBytes("KEY_SALT_PLACEHOLDER");
+            byte[] saltedPassword = new byte[checked((salt.Length + password.Length) + 1)];
+            Array.Copy(salt, saltedPassword, salt.Length);
+            Array.Copy(password, 0, saltedPassword, salt.Length, password.Length);
+            ClearBytes(salt);
+            byte[] derivedKey = new MD5CryptoServiceProvider().ComputeHash(saltedPassword);
+            ClearBytes(saltedPassword);
+            return derivedKey;
         }
 
         internal static byte[] Decrypt(byte[] encryptedData, byte[] key)
